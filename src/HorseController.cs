@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HorseController : MonoBehaviour
+{
+    /// <summary>
+    /// Shared by every horse, so clicks on different horses build one sequence; it is never cleared
+    /// here, so a fresh attempt needs it emptied elsewhere.
+    /// </summary>
+    public static List<int> currentCombination = new List<int>();
+    public GameObject cardPrefab;
+    private Animator animator;
+
+    public int[] targetCombination = new int[] { 0, 1, 1, 2, 2, 1, 2, 0 };
+
+    private void Start()
+    {
+        animator = GetComponent<Animator>();
+    }
+
+    public void ClickOnHorse()
+    {
+        animator.Play("Rotate Horse");
+        // Colour code: red_horse adds 2, yellow_horse adds 0, any other name adds 1.
+        currentCombination.Add(name == "red_horse" ? 2 : (name == "yellow_horse" ? 0 : 1));
+        GetComponent<AudioSource>().Play();
+        int checkCount = 0;
+        // Compares only the positions clicked so far, so a partial sequence can still be checked.
+        bool isSomething = currentCombination.Count == targetCombination.Length;
+        for (int i = 0; i < currentCombination.Count; i++)
+        {
+            if (currentCombination[i] != targetCombination[i])
+            {
+                checkCount++;
+            }
+        }
+        // Death comes only after three or more mismatched positions; up to two wrong clicks are
+        // tolerated, and a full-length sequence with at most two mismatches still grants the card.
+        if (checkCount > 2)
+        {
+            FindObjectOfType<CharactersController>().BoomDie();
+            FindObjectOfType<CharactersController>().Die("BirdDie");
+        }
+        else if (isSomething)
+        {
+            GameObject card = Instantiate(cardPrefab);
+            card.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Cards/Cyclop");
+            card.name = "SuperheroesCardDucks";
+            // Scaling the sprite up fivefold and the collider size down fivefold keeps the
+            // clickable area at the prefab's original world size.
+            card.transform.localScale *= 5;
+            card.GetComponent<BoxCollider2D>().size /= 5;
+        }
+    }
+}
