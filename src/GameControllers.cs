@@ -178,7 +178,7 @@ public class GameControllers : MonoBehaviour, IInterstitialAdListener, IRewarded
 		SceneManager.LoadScene(lastScene);
 	}
 
-	public void AddMission(string mission, bool type)
+	public void AddMission(string mission, bool type = false)
 	{
 		if (!missions.ContainsKey(mission))
 			missions.Add(mission, type);
