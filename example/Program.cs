@@ -1,0 +1,85 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Starts the game and takes one command a line from standard input until it ends or the game quits:
+/// walk left|right|up|down SECONDS, tap, click N, escape, wait SECONDS. After each it prints the scene, the active
+/// texts and the active buttons, numbered.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Scenes.RegisterAll();
+        Scenes.PlayIntro();
+        Print();
+        string line;
+        while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                continue;
+            Console.WriteLine("> " + line);
+            Run(words);
+            Print();
+        }
+    }
+
+    static void Run(string[] words)
+    {
+        float number = words.Length > 1 ? float.Parse(words.Last(), CultureInfo.InvariantCulture) : 0;
+        switch (words[0])
+        {
+            case "walk":
+                string axis = words[1] == "left" || words[1] == "right" ? "Horizontal" : "Vertical";
+                EngineLoop.SetAxis(axis, words[1] == "left" || words[1] == "down" ? -1 : 1);
+                EngineLoop.RunSeconds(number);
+                EngineLoop.SetAxis(axis, 0);
+                EngineLoop.RunFrame();
+                break;
+            case "tap":
+                var bubble = GameObject.FindGameObjectWithTag("Message");
+                EngineLoop.Touch(bubble ? (Vector2)Camera.main.WorldToScreenPoint(bubble.transform.position) : new Vector2(Screen.width / 2f, Screen.height / 2f));
+                EngineLoop.RunFrames(2);
+                break;
+            case "click":
+                var buttons = Buttons();
+                if (number >= 1 && number <= buttons.Length)
+                    buttons[(int)number - 1].onClick.Invoke();
+                EngineLoop.RunFrames(2);
+                break;
+            case "escape":
+                EngineLoop.PressKey(KeyCode.Escape);
+                EngineLoop.RunFrames(2);
+                break;
+            case "wait":
+                EngineLoop.RunSeconds(number);
+                break;
+            default:
+                Console.WriteLine("commands: walk left|right|up|down SECONDS, tap, click N, escape, wait SECONDS");
+                break;
+        }
+    }
+
+    public static Button[] Buttons()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.enabled).ToArray();
+    }
+
+    static void Print()
+    {
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.text != string.Empty && t.GetComponentInParent<Button>() == null))
+            Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
+        var buttons = Buttons();
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            var label = buttons[i].GetComponentInChildren<Text>();
+            Console.WriteLine($"  [{i + 1}] {(label != null && label.text != string.Empty ? label.text : buttons[i].name)}");
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests
+{
+    [Theory]
+    [InlineData("en-US", "English", "Music: on")]
+    [InlineData("ru-RU", "Russian", "Музыка: вкл")]
+    [InlineData("de-DE", "English", "Music: on")]
+    public void GameControllersLoadsTheSystemLanguageAndSurvivesASecondCopy(string culture, string language, string musicOn)
+    {
+        World.Menu(culture);
+        var first = World.Game;
+
+        Assert.Equal(language, first.currentLanguage);
+        Assert.Equal(musicOn, first.GetWordOfCurrentLanguage("music_on_text"));
+        Assert.NotEmpty(first.dies["BirdDie"]);
+        Assert.Contains(first.hints.hints, h => h.NPC == "Teacher" && h.Number == 1 && h.UnlockedByDefault);
+        Assert.Equal(5, first.valutes.fruits);
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenuScene");
+        EngineLoop.RunFrames(3);
+        Assert.Same(first, World.Game);
+        Assert.Single(Object.FindObjectsOfType<GameControllers>());
+    }
+}
