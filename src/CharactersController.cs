@@ -489,7 +489,7 @@ public class CharactersController : MonoBehaviour
             case "GetMagGlassFromCubby":
                 GameObject.Find("CubbyEllie").SetActive(false);
 
-                GameControllers.instance.inventory.ChangeObjectValue("MagnigyingGlass", 1);
+                GameControllers.instance.inventory.ChangeObjectValue("MagnifyingGlass", 1);
                 break;
             case "GetBugFromCubby":
                 GameObject.Find("CubbyEric").SetActive(false);
@@ -1368,9 +1368,7 @@ public class CharactersController : MonoBehaviour
                 GameControllers.instance.inventory.ChangeObjectValue("LunchPass", 1);
                 break;
             case "EndDay":
-                // This calls the manager directly, while the EndDay method above starts the
-                // manager's EndDay through StartCoroutine.
-                GameManager.instance.EndDay();
+                EndDay("");
                 break;
             case "GoToSchoolYard":
                 GameControllers.instance.LoadGameScene("SchoolYard", "EndDay", "");

@@ -525,7 +525,7 @@ public class GameManager : MonoBehaviour
                     case "Kostya":
                         number = "kostya";
                     break;
-                    case "Superheroes":
+                    case "Monstermon":
                         number = "cards";
                     break;
                 }

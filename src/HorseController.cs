@@ -45,7 +45,7 @@ public class HorseController : MonoBehaviour
         {
             GameObject card = Instantiate(cardPrefab);
             card.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Cards/Cyclop");
-            card.name = "SuperheroesCardDucks";
+            card.name = "MonstermonCardDucks";
             // Scaling the sprite up fivefold and the collider size down fivefold keeps the
             // clickable area at the prefab's original world size.
             card.transform.localScale *= 5;

@@ -146,7 +146,7 @@ public class MainMenuManager : MonoBehaviour
                     case "Kostya":
                         key = "kostya";
                         break;
-                    case "Superheroes":
+                    case "Monstermon":
                         key = "cards";
                         break;
                 }
