@@ -160,6 +160,7 @@ public class CharactersManager : MonoBehaviour
     public void SetTarget(Vector2 newTarget, bool destroyAfter = false)
     {
         target = newTarget;
+        needDestroy = destroyAfter;
 
         StartCoroutine(MoveToTarget());
     }
