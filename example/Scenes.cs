@@ -51,10 +51,7 @@ public static class Scenes
         string[] npcs = { "Teacher", "Ellie", "Sasha", "Yulia", "Dima", "Eric", "Kostya" };
         logo.NPCs = new GameObject[npcs.Length];
         for (int i = 0; i < npcs.Length; i++)
-        {
-            logo.NPCs[i] = Character(npcs[i], typeof(CharactersManager)).gameObject;
-            logo.NPCs[i].SetActive(false);
-        }
+            logo.NPCs[i] = EngineLoop.MakePrefab(Character(npcs[i], typeof(CharactersManager)).gameObject);
         logo.player = Character("General", typeof(CharactersManager));
         logo.principal = Character("Principal", typeof(PrincipalManager));
         logo.monster = Character("Monstermon", typeof(MonsterManager));

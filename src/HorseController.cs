@@ -4,8 +4,8 @@ using UnityEngine;
 public class HorseController : MonoBehaviour
 {
     /// <summary>
-    /// Shared by every horse, so clicks on different horses build one sequence; it is never cleared
-    /// here, so a fresh attempt needs it emptied elsewhere.
+    /// Shared by every horse, so clicks on different horses build one sequence; emptied when the
+    /// horses start with their scene, so a restarted location gives a fresh attempt.
     /// </summary>
     public static List<int> currentCombination = new List<int>();
     public GameObject cardPrefab;
@@ -16,6 +16,7 @@ public class HorseController : MonoBehaviour
     private void Start()
     {
         animator = GetComponent<Animator>();
+        currentCombination.Clear();
     }
 
     public void ClickOnHorse()

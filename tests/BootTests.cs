@@ -23,4 +23,23 @@ public class BootTests
         Assert.Same(first, World.Game);
         Assert.Single(Object.FindObjectsOfType<GameControllers>());
     }
+
+    [Fact]
+    public void MusicMovesToTheNextTrackWhenOneEndsAndWraps()
+    {
+        World.Start();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenuScene");
+        EngineLoop.RunFrame();
+        var controllers = Object.FindObjectOfType<GameControllers>();
+        controllers.music = new[] { AudioClip.Create("a", 4410, 1, 44100, false), AudioClip.Create("b", 4410, 1, 44100, false) };
+        var source = controllers.GetComponent<AudioSource>();
+        var played = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 40; i++)
+        {
+            EngineLoop.RunFrame();
+            if (source.clip != null && (played.Count == 0 || played[played.Count - 1] != source.clip.name))
+                played.Add(source.clip.name);
+        }
+        Assert.Equal(new[] { "b", "a", "b", "a" }, played.GetRange(0, 4));
+    }
 }

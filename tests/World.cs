@@ -13,7 +13,6 @@ public static class World
         EngineLoop.Reset();
         GameControllers.instance = null;
         GameManager.instance = null;
-        HorseController.currentCombination.Clear();
         Scenes.RegisterAll();
     }
 

@@ -32,6 +32,7 @@ namespace ChartboostSDK
     public static class Chartboost
     {
         private static readonly HashSet<CBLocation> cached = new HashSet<CBLocation>();
+        private static bool failNextCache;
 
         public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
         public static event Action<CBLocation> didDismissInterstitial;
@@ -41,10 +42,23 @@ namespace ChartboostSDK
         public static event Func<CBLocation, bool> shouldDisplayInterstitial;
         public static event Action<CBLocation> didDisplayInterstitial;
 
+        /// <summary>For tests only: the next interstitial asked to cache fails to load.</summary>
+        public static void FailNextCacheForTest()
+        {
+            failNextCache = true;
+        }
+
         public static void cacheInterstitial(CBLocation location)
         {
+            bool fail = failNextCache;
+            failNextCache = false;
             EngineLoop.OnNextFrame(() =>
             {
+                if (fail)
+                {
+                    didFailToLoadInterstitial?.Invoke(location, CBImpressionError.NoAdFound);
+                    return;
+                }
                 cached.Add(location);
                 didCacheInterstitial?.Invoke(location);
             });
@@ -68,6 +82,7 @@ namespace ChartboostSDK
         internal static void Reset()
         {
             cached.Clear();
+            failNextCache = false;
             didFailToLoadInterstitial = null;
             didDismissInterstitial = null;
             didCloseInterstitial = null;

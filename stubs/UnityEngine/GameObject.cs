@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -65,6 +66,11 @@ namespace UnityEngine
                     AddComponent(require.m_Type);
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
+            // As a scene's serializer does, a script's public strings start empty, not null.
+            if (component is MonoBehaviour)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    if (field.FieldType == typeof(string) && field.GetValue(component) == null)
+                        field.SetValue(component, string.Empty);
             if (component is Transform transform)
             {
                 transform.TakeOver(this.transform);

@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+public class MoneyBoxTests
+{
+    [Fact]
+    public void TheMoneyBoxOpensFromItsBubbleMovesHalvesStrictlyAndSavesOnDone()
+    {
+        World.Location("BedRoom");
+        EngineLoop.SetAxis("Horizontal", -1);
+        EngineLoop.RunSeconds(1);
+        EngineLoop.SetAxis("Horizontal", 0);
+        EngineLoop.RunFrames(1);
+        var bubble = Object.FindObjectOfType<CharactersController>().activeMessage;
+        Assert.NotNull(bubble);
+
+        EngineLoop.Touch(Camera.main.WorldToScreenPoint(bubble.transform.position));
+        EngineLoop.RunFrames(2);
+        Assert.True(GameObject.Find("MoneyBox Panel").activeSelf);
+        Assert.Equal("$5", World.Text("MoneyBox Text"));
+
+        World.Click("Take");
+        World.Click("Take");
+        World.Click("Give");
+        Assert.Equal("$4.5", World.Text("MoneyBox Text"));
+        Assert.Equal("0.5", World.Text("Money Text"));
+        // Exactly 0.5 in the pocket is not more than a step, so it stays.
+        World.Click("Give");
+        Assert.Equal("$4.5", World.Text("MoneyBox Text"));
+        Assert.Equal(5f, PlayerPrefs.GetFloat("moneyAll"));
+
+        World.Click("Done");
+        Assert.Null(GameObject.Find("MoneyBox Panel"));
+        Assert.Equal(4.5f, PlayerPrefs.GetFloat("moneyAll"));
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("money"));
+    }
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+public class MovingTests
+{
+    static void Walk(string axis, float value, float seconds)
+    {
+        EngineLoop.SetAxis(axis, value);
+        EngineLoop.RunSeconds(seconds);
+        EngineLoop.SetAxis(axis, 0);
+        EngineLoop.RunFrame();
+    }
+
+    static GameObject Bubble()
+    {
+        return GameObject.FindGameObjectWithTag("Message");
+    }
+
+    static void TapBubble()
+    {
+        EngineLoop.Touch(Camera.main.WorldToScreenPoint(Bubble().transform.position));
+        EngineLoop.RunFrames(2);
+    }
+
+    static InteractiveManager ObjectAt(string name, float x, string tag = "Interactive")
+    {
+        var thing = Scenes.Interactive(name, new Vector3(x, 1.5f, 0));
+        thing.tag = tag;
+        var here = new GameObject("MessageHere").transform;
+        here.SetParent(thing.transform);
+        here.localPosition = new Vector3(0, 1, 0);
+        EngineLoop.RunFrames(2);
+        return thing;
+    }
+
+    [Fact]
+    public void KeysAndArrowsMoveThePlayerAndTouchingAnObjectShowsABubbleThatOpensItsDialog()
+    {
+        World.Location("Recess");
+        var player = Object.FindObjectOfType<CharactersController>();
+        var body = player.GetComponent<Rigidbody2D>();
+        var box = ObjectAt("DlgBox", 2);
+        box.resolutionID = 1;
+
+        player.mobile = true;
+        EngineLoop.SetAxis("Horizontal", 1);
+        World.Click("Left");
+        Assert.Equal(new Vector2(-5, 0), body.velocity);
+        Assert.Equal(-1, player.transform.localScale.x);
+        player.mobile = false;
+
+        EngineLoop.SetAxis("Vertical", 1);
+        EngineLoop.RunFrames(2);
+        Assert.Equal(new Vector2(5, 2), body.velocity);
+        Assert.Equal(1, player.transform.localScale.x);
+        EngineLoop.SetAxis("Vertical", 0);
+        Walk("Horizontal", 1, 0.3f);
+        Assert.Same(box.transform.Find("MessageHere"), Bubble().transform.parent);
+
+        Walk("Horizontal", -1, 0.3f);
+        Assert.Null(Bubble());
+        Walk("Horizontal", 1, 0.3f);
+        TapBubble();
+        EngineLoop.RunSeconds(1);
+        Assert.True(GameManager.instance.dialogPanel.activeSelf);
+        Assert.Equal("Pay up.", World.Text("Dialog Text"));
+    }
+
+    [Fact]
+    public void AMissionGatedObjectShowsNoBubbleUntilTheMissionAndADoorBubbleLeadsToItsLocation()
+    {
+        World.Location("Recess");
+        var gated = ObjectAt("DlgBox", 2);
+        gated.needMission = "DlgPass";
+        var door = ObjectAt("DlgDoor", -2, "Door");
+        door.gameObject.AddComponent<DoorManager>().newLocationName = "Classroom";
+
+        Walk("Horizontal", 1, 0.3f);
+        Assert.Null(Bubble());
+        Walk("Horizontal", -1, 0.3f);
+        World.Game.AddMission("DlgPass");
+        Walk("Horizontal", 1, 0.3f);
+        Assert.NotNull(Bubble());
+
+        Walk("Horizontal", -1, 0.6f);
+        Assert.Same(door.transform.Find("MessageHere"), Bubble().transform.parent);
+        TapBubble();
+        Assert.Equal("ClassroomScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Classroom", World.Game.currentLocation);
+    }
+}
