@@ -35,16 +35,10 @@ public static class Program
         switch (words[0])
         {
             case "walk":
-                string axis = words[1] == "left" || words[1] == "right" ? "Horizontal" : "Vertical";
-                EngineLoop.SetAxis(axis, words[1] == "left" || words[1] == "down" ? -1 : 1);
-                EngineLoop.RunSeconds(number);
-                EngineLoop.SetAxis(axis, 0);
-                EngineLoop.RunFrame();
+                Walk(words[1], number);
                 break;
             case "tap":
-                var bubble = GameObject.FindGameObjectWithTag("Message");
-                EngineLoop.Touch(bubble ? (Vector2)Camera.main.WorldToScreenPoint(bubble.transform.position) : new Vector2(Screen.width / 2f, Screen.height / 2f));
-                EngineLoop.RunFrames(2);
+                Tap();
                 break;
             case "click":
                 var buttons = Buttons();
@@ -63,6 +57,24 @@ public static class Program
                 Console.WriteLine("commands: walk left|right|up|down SECONDS, tap, click N, escape, wait SECONDS");
                 break;
         }
+    }
+
+    /// <summary>Holds the direction's key (left, right, up or down) for that long.</summary>
+    public static void Walk(string direction, float seconds)
+    {
+        string axis = direction == "left" || direction == "right" ? "Horizontal" : "Vertical";
+        EngineLoop.SetAxis(axis, direction == "left" || direction == "down" ? -1 : 1);
+        EngineLoop.RunSeconds(seconds);
+        EngineLoop.SetAxis(axis, 0);
+        EngineLoop.RunFrame();
+    }
+
+    /// <summary>A touch at the speech bubble's screen point, or at the screen's centre when there is none.</summary>
+    public static void Tap()
+    {
+        var bubble = GameObject.FindGameObjectWithTag("Message");
+        EngineLoop.Touch(bubble ? (Vector2)Camera.main.WorldToScreenPoint(bubble.transform.position) : new Vector2(Screen.width / 2f, Screen.height / 2f));
+        EngineLoop.RunFrames(2);
     }
 
     public static Button[] Buttons()

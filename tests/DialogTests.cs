@@ -28,10 +28,9 @@ public class DialogTests
         return talk;
     }
 
-    static void Tap(bool onBubble = true)
+    static void TapOffTheBubble()
     {
-        var bubble = GameObject.FindGameObjectWithTag("Message");
-        EngineLoop.Touch(onBubble ? Camera.main.WorldToScreenPoint(bubble.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f));
+        EngineLoop.Touch(new Vector2(Screen.width / 2f, Screen.height / 2f));
         EngineLoop.RunFrames(2);
     }
 
@@ -51,7 +50,7 @@ public class DialogTests
         });
         var teacher = Teacher();
         EngineLoop.RunFrames(2);
-        Tap();
+        Program.Tap();
 
         Assert.Same(teacher.transform.Find("Neck/Head").GetComponent<SpriteRenderer>().sprite, GameManager.instance.dialogHead.sprite);
         EngineLoop.RunSeconds(0.5f);
@@ -69,13 +68,13 @@ public class DialogTests
         Assert.Equal(2f, World.Game.valutes.money);
         Assert.Equal(2, teacher.resolutionID);
         Assert.Equal(1, World.Game.inventory.objects["GoldKey"]);
-        Tap(false);
+        TapOffTheBubble();
         Assert.True(World.Text("Dialog Text").Length < 4);
         EngineLoop.RunSeconds(0.3f);
         Assert.Equal("Good", World.Text("Dialog Text"));
-        Tap(false);
+        TapOffTheBubble();
         Assert.Equal("Good <b>bye</b>", World.Text("Dialog Text"));
-        Tap();
+        Program.Tap();
         Assert.False(GameManager.instance.dialogPanel.activeSelf);
         Assert.True(GameManager.instance.CurrentStateIs(GameState.GAME));
     }
@@ -84,7 +83,7 @@ public class DialogTests
     {
         Scenes.Interactive("DlgBox", PlayerPosition).resolutionID = node;
         EngineLoop.RunFrames(2);
-        Tap();
+        Program.Tap();
     }
 
     [Fact]
@@ -119,11 +118,11 @@ public class DialogTests
         World.Click("Buy (10)");
         Assert.Equal(0f, World.Game.valutes.money);
         Assert.Equal(new[] { "Buy (10)" }, Options());
-        Tap();
+        Program.Tap();
         Assert.False(GameManager.instance.dialogPanel.activeSelf);
 
         World.Game.valutes.ChangePoints(12);
-        Tap();
+        Program.Tap();
         World.Click("Buy (10)");
         World.Click("Bribe (1)");
         Assert.Equal(1f, World.Game.valutes.money);

@@ -7,15 +7,11 @@ public class MoneyBoxTests
     public void TheMoneyBoxOpensFromItsBubbleMovesHalvesStrictlyAndSavesOnDone()
     {
         World.Location("BedRoom");
-        EngineLoop.SetAxis("Horizontal", -1);
-        EngineLoop.RunSeconds(1);
-        EngineLoop.SetAxis("Horizontal", 0);
-        EngineLoop.RunFrames(1);
+        Program.Walk("left", 1);
         var bubble = Object.FindObjectOfType<CharactersController>().activeMessage;
         Assert.NotNull(bubble);
 
-        EngineLoop.Touch(Camera.main.WorldToScreenPoint(bubble.transform.position));
-        EngineLoop.RunFrames(2);
+        Program.Tap();
         Assert.True(GameObject.Find("MoneyBox Panel").activeSelf);
         Assert.Equal("$5", World.Text("MoneyBox Text"));
 

@@ -3,23 +3,9 @@ using Xunit;
 
 public class MovingTests
 {
-    static void Walk(string axis, float value, float seconds)
-    {
-        EngineLoop.SetAxis(axis, value);
-        EngineLoop.RunSeconds(seconds);
-        EngineLoop.SetAxis(axis, 0);
-        EngineLoop.RunFrame();
-    }
-
     static GameObject Bubble()
     {
         return GameObject.FindGameObjectWithTag("Message");
-    }
-
-    static void TapBubble()
-    {
-        EngineLoop.Touch(Camera.main.WorldToScreenPoint(Bubble().transform.position));
-        EngineLoop.RunFrames(2);
     }
 
     static InteractiveManager ObjectAt(string name, float x, string tag = "Interactive")
@@ -54,13 +40,13 @@ public class MovingTests
         Assert.Equal(new Vector2(5, 2), body.velocity);
         Assert.Equal(1, player.transform.localScale.x);
         EngineLoop.SetAxis("Vertical", 0);
-        Walk("Horizontal", 1, 0.3f);
+        Program.Walk("right", 0.3f);
         Assert.Same(box.transform.Find("MessageHere"), Bubble().transform.parent);
 
-        Walk("Horizontal", -1, 0.3f);
+        Program.Walk("left", 0.3f);
         Assert.Null(Bubble());
-        Walk("Horizontal", 1, 0.3f);
-        TapBubble();
+        Program.Walk("right", 0.3f);
+        Program.Tap();
         EngineLoop.RunSeconds(1);
         Assert.True(GameManager.instance.dialogPanel.activeSelf);
         Assert.Equal("Pay up.", World.Text("Dialog Text"));
@@ -75,16 +61,16 @@ public class MovingTests
         var door = ObjectAt("DlgDoor", -2, "Door");
         door.gameObject.AddComponent<DoorManager>().newLocationName = "Classroom";
 
-        Walk("Horizontal", 1, 0.3f);
+        Program.Walk("right", 0.3f);
         Assert.Null(Bubble());
-        Walk("Horizontal", -1, 0.3f);
+        Program.Walk("left", 0.3f);
         World.Game.AddMission("DlgPass");
-        Walk("Horizontal", 1, 0.3f);
+        Program.Walk("right", 0.3f);
         Assert.NotNull(Bubble());
 
-        Walk("Horizontal", -1, 0.6f);
+        Program.Walk("left", 0.6f);
         Assert.Same(door.transform.Find("MessageHere"), Bubble().transform.parent);
-        TapBubble();
+        Program.Tap();
         Assert.Equal("ClassroomScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal("Classroom", World.Game.currentLocation);
     }

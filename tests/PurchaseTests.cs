@@ -17,8 +17,7 @@ public class PurchaseTests
         World.Location("Recess");
         Scenes.Interactive("DlgBox", GameObject.FindGameObjectWithTag("Player").transform.position);
         EngineLoop.RunFrames(2);
-        EngineLoop.Touch(Camera.main.WorldToScreenPoint(GameObject.FindGameObjectWithTag("Message").transform.position));
-        EngineLoop.RunFrames(2);
+        Program.Tap();
         Assert.Equal(new[] { "buy_item0", "buy_item1" }, Offers());
 
         World.Click("Use knife");
