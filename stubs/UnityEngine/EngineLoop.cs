@@ -178,7 +178,7 @@ namespace UnityEngine
             return roots.ToList().SelectMany(Active);
         }
 
-        internal static IEnumerable<Collider2D> ActiveColliders()
+        internal static List<Collider2D> ActiveColliders()
         {
             return ActiveObjects().SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
         }
@@ -238,10 +238,10 @@ namespace UnityEngine
 
             var colliders = ActiveColliders();
             var touching = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count(); i++)
-                for (int j = i + 1; j < colliders.Count(); j++)
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider2D a = colliders.ElementAt(i), b = colliders.ElementAt(j);
+                    Collider2D a = colliders[i], b = colliders[j];
                     if ((HasBody(a) || HasBody(b)) && a.Overlaps(b))
                         touching.Add((a, b));
                 }
