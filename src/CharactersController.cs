@@ -132,10 +132,10 @@ public class CharactersController : MonoBehaviour
 
         }
 
-        // This check runs every frame, whatever the game state. The poison death fires when the
-        // fruit count is exactly 0 while poisoned is set. "EatPoisonNugget" sets the flag and
-        // "TakeAntidote" clears it.
-        if( GameControllers.instance.valutes.fruits == 0 && manager.poisoned == true)
+        // This check runs every frame until the game is over, so the poisoned player dies once.
+        // The poison death fires when the fruit count is exactly 0 while poisoned is set.
+        // "EatPoisonNugget" sets the flag and "TakeAntidote" clears it.
+        if( GameControllers.instance.valutes.fruits == 0 && manager.poisoned == true && !GameManager.instance.CurrentStateIs(GameState.GAME_OVER))
         {
             Die("PoisonNugget");
         }

@@ -46,13 +46,13 @@ public class CharactersManager : MonoBehaviour
         yield return new WaitForSeconds(Time.deltaTime);
 
         // A "Blood" mission wins over "Died"; a character with both stays active with bloodied
-        // sprites.
+        // sprites. The player is never hidden, though its own jump records "Died".
         if (GameControllers.instance.missions.ContainsKey(name + "Blood"))
         {
             Blood(true);
         }
 
-        else if (GameControllers.instance.missions.ContainsKey(name + "Died"))
+        else if (GameControllers.instance.missions.ContainsKey(name + "Died") && !GetComponent<CharactersController>())
         {
             gameObject.SetActive(false);
         }

@@ -129,5 +129,6 @@ public class EllieManager : CharactersManager
 
     public void Surprise()
     {
+        PlayAnimation("surprised");
     }
 }

@@ -214,9 +214,10 @@ public class GameManager : MonoBehaviour
                         GameObject.Find("Ellie").SetActive(false);
                         GameObject.Find("Yulia").SetActive(false);
                         break;
-                    // An empty dopString turns the office door into an interactive object rather
-                    // than a way out.
+                    // EnterOffice passes no extra string, so dopString holds "Hallway"; the
+                    // office door becomes an interactive object rather than a way out.
                     case "":
+                    case "Hallway":
                         GameObject.Find("Principal").SetActive(false);
                         GameObject.Find("Yulia").SetActive(false);
                         GameObject.Find("OfficeDoor").tag = "Interactive";
@@ -826,7 +827,7 @@ public class GameManager : MonoBehaviour
         var textGenerationSettings = text.GetGenerationSettings(text.rectTransform.rect.size);
         // The width is scaled to a 1920-wide reference, e.g. 600 px on a 960-wide screen gives
         // 1200.
-        return new TextGenerator().GetPreferredWidth(text + message, text.GetGenerationSettings(text.GetComponent<RectTransform>().rect.size)) * (1920f / Screen.width);
+        return new TextGenerator().GetPreferredWidth(message, text.GetGenerationSettings(text.GetComponent<RectTransform>().rect.size)) * (1920f / Screen.width);
     }
 
     /// <summary>

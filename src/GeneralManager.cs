@@ -20,7 +20,8 @@ public class GeneralManager : CharactersManager
                             GameControllers.instance.missions.ContainsKey("EllieEndDay") ||
                             GameControllers.instance.missions.ContainsKey("SashaEndDay") ||
                             GameControllers.instance.missions.ContainsKey("DimaEndDay") ||
-                            GameControllers.instance.missions.ContainsKey("KostyaEndDay"))
+                            GameControllers.instance.missions.ContainsKey("KostyaEndDay") ||
+                            GameControllers.instance.missions.ContainsKey("EricEndDay"))
                         {
                             return;
                         }

@@ -24,7 +24,7 @@ public class TeacherManager : CharactersManager
                         break;
                 }
 
-                switch (GameControllers.instance.lastBaseLocation)
+                switch (GameControllers.instance.dopString)
                 {
                     case "Office":
                         

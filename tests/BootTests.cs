@@ -15,7 +15,7 @@ public class BootTests
         Assert.Equal(language, first.currentLanguage);
         Assert.Equal(musicOn, first.GetWordOfCurrentLanguage("music_on_text"));
         Assert.NotEmpty(first.dies["BirdDie"]);
-        Assert.Contains(first.hints.hints, h => h.NPC == "Teacher" && h.Number == 1 && h.UnlockedByDefault);
+        Assert.Contains(first.hints.hints, h => h.NPC == "General" && h.Number == 1 && h.UnlockedByDefault);
         Assert.Equal(5, first.valutes.fruits);
 
         UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenuScene");

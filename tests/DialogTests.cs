@@ -59,8 +59,9 @@ public class DialogTests
         Assert.Equal("Look at <color=#00ffffff>this</color>", World.Text("Dialog Text"));
         Assert.Equal(new[] { "A longer option here", "Pay (1)" }, Options());
         var widths = GameManager.instance.dialogButtonPanel.Cast<Transform>().Select(o => o.GetComponent<RectTransform>().sizeDelta.x).ToList();
-        Assert.Equal(widths[0], widths[1]);
-        Assert.True(widths[0] > 100);
+        var label = GameManager.instance.dialogButtonPanel.GetChild(0).GetComponentInChildren<Text>();
+        float widest = new TextGenerator().GetPreferredWidth("A longer option here", label.GetGenerationSettings(label.rectTransform.rect.size)) * (1920f / Screen.width);
+        Assert.Equal(new[] { widest, widest }, widths);
 
         World.Click("Pay (1)");
         Assert.Equal(4, World.Game.valutes.fruits);

@@ -28,4 +28,18 @@ public class EndOfDayTests
         Assert.Empty(World.Game.inventory.objects);
         Assert.Equal("BedRoomScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void EricsReportHoldsTheGeneralsEndOfDayWalkBack()
+    {
+        World.Menu();
+        World.Game.AddMission("EricEndDay", false);
+        World.Game.LoadGameScene("SchoolYard", "EndDay");
+        EngineLoop.RunFrames(1);
+        new GameObject("EndDayPlayer").transform.position = new Vector3(3, 1.5f, 0);
+        EngineLoop.RunSeconds(3);
+
+        Assert.Equal(new Vector3(0, 1.5f, 0), GameObject.FindGameObjectWithTag("Player").transform.position);
+        Assert.False(GameManager.instance.endDayPanel.activeSelf);
+    }
 }

@@ -43,9 +43,10 @@ public class FruitsTests
     }
 
     [Fact]
-    public void APoisonedPlayerDiesWhenTheLastFruitIsSpent()
+    public void APoisonedPlayerDiesOnceWhenTheLastFruitIsSpent()
     {
         World.Location("SchoolYard");
+        World.Game.deathMusic = AudioClip.Create("death", 44100, 1, 44100, false);
         var player = Object.FindObjectOfType<CharactersController>();
         World.Game.inventory.ChangeObjectValue("PoisonKostya", 1);
         player.CallFunction("EatPoisonNugget");
@@ -59,5 +60,7 @@ public class FruitsTests
         EngineLoop.RunSeconds(2.5f);
         Assert.True(GameManager.instance.gameOverPanel.activeSelf);
         Assert.Equal("The poisoned nugget killed you before you found an antidote.", World.Text("Game Over Text"));
+        // A death restarted every frame would still be playing its one-second clip.
+        Assert.NotSame(World.Game.deathMusic, World.Game.GetComponent<AudioSource>().clip);
     }
 }

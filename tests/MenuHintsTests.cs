@@ -17,7 +17,7 @@ public class MenuHintsTests
     }
 
     [Fact]
-    public void OneHeadPerNpcInFirstSeenOrderAndAWatchedVideoUnlocksALockedHintOnce()
+    public void OneHeadPerNpcADefaultHintOpenAndAWatchedVideoUnlocksAStoryHintOnce()
     {
         World.Menu();
         World.Click("Hints");
@@ -25,32 +25,33 @@ public class MenuHintsTests
         var heads = GameObject.Find("Characters").transform.Cast<Transform>().ToList();
         Assert.Equal(npcs.Select(n => Resources.Load<Sprite>("Sprites/Heroes/" + n + "/Head")), heads.Select(h => h.Find("Character Image").GetComponent<Image>().sprite));
 
-        heads[npcs.IndexOf("Teacher")].GetComponent<Button>().onClick.Invoke();
+        heads[npcs.IndexOf("General")].GetComponent<Button>().onClick.Invoke();
         EngineLoop.RunFrames(2);
-        var teacher = World.Game.hints.hints.Where(h => h.NPC == "Teacher").ToList();
+        var general = World.Game.hints.hints.Where(h => h.NPC == "General").ToList();
         var hints = Hints();
-        Assert.Equal("Hints: Teacher", World.Text("Hint Title"));
+        Assert.Equal("Hints: General", World.Text("Hint Title"));
+        Assert.Equal(0, PlayerPrefs.GetInt("hintGeneral1locked"));
         Assert.Equal("<color=#ff0000ff>1</color>", Child(hints[0], "Number Text"));
-        Assert.Equal(teacher[0].Description, Child(hints[0], "Hint Text"));
-        Assert.Equal(Color.black, hints[1].GetComponent<Image>().color);
-        Assert.Equal("Watch an ad to unlock this hint", Child(hints[1], "Hint Text"));
+        Assert.Equal(general[0].Description, Child(hints[0], "Hint Text"));
+        Assert.Equal(Color.black, hints[2].GetComponent<Image>().color);
+        Assert.Equal("Watch an ad to unlock this hint", Child(hints[2], "Hint Text"));
 
         hints[0].GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(1, PlayerPrefs.GetInt("hintTeacher1showed"));
-        hints[1].GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(1, PlayerPrefs.GetInt("hintGeneral1showed"));
+        hints[2].GetComponent<Button>().onClick.Invoke();
         EngineLoop.RunFrames(2);
 
-        Assert.Equal(1, PlayerPrefs.GetInt("hintTeacher2locked"));
+        Assert.Equal(1, PlayerPrefs.GetInt("hintGeneral3locked"));
         hints = Hints();
         Assert.Equal("1", Child(hints[0], "Number Text"));
-        Assert.Equal("<color=#ff0000ff>2</color>", Child(hints[1], "Number Text"));
-        Assert.Equal(teacher[1].Description, Child(hints[1], "Hint Text"));
+        Assert.Equal("<color=#ff0000ff>3</color>", Child(hints[2], "Number Text"));
+        Assert.Equal(general[2].Description, Child(hints[2], "Hint Text"));
 
         var menu = Object.FindObjectOfType<MainMenuManager>();
         var unlocked = menu.hintUnlocked.GetComponent<Animator>();
         Assert.True(unlocked.GetBool("show"));
         unlocked.SetBool("show", false);
-        menu.UnlockHint("Teacher", 2);
+        menu.UnlockHint("General", 3);
         Assert.False(unlocked.GetBool("show"));
     }
 }

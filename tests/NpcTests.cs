@@ -33,15 +33,20 @@ public class NpcTests
         Assert.Null(GameObject.Find("Dima"));
     }
 
-    [Fact]
-    public void AnNpcJumpingIntoTheHoleIsRecordedDeadAndHiddenThere()
+    static CharactersManager KostyaByTheHole()
     {
         World.Location("Recess");
         var kostya = Scenes.Character("Kostya", typeof(KostyaManager));
         var hole = new GameObject("Hole");
         hole.transform.position = new Vector3(4, -2, 0);
         EngineLoop.RunFrames(2);
+        return kostya;
+    }
 
+    [Fact]
+    public void AnNpcJumpingIntoTheHoleIsRecordedDeadAndHiddenThereButThePlayerIsNot()
+    {
+        var kostya = KostyaByTheHole();
         Object.FindObjectOfType<CharactersController>().CallFunction("GiveBugToKostya");
         Assert.Contains("KostyaDied", World.Game.missions.Keys);
         Assert.True(kostya.gameObject.activeSelf);
@@ -50,6 +55,12 @@ public class NpcTests
         Assert.False(kostya.gameObject.activeSelf);
         Assert.InRange(kostya.transform.position.x, 3.9f, 4.1f);
         Assert.InRange(kostya.transform.position.y, -2.05f, -1.95f);
+
+        KostyaByTheHole();
+        Object.FindObjectOfType<CharactersController>().CallFunction("EnterKostyaCave");
+        EngineLoop.RunFrames(4);
+        Assert.Equal("KostyaCaveScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(GameObject.FindGameObjectWithTag("Player").activeSelf);
     }
 
     [Fact]

@@ -14,7 +14,8 @@ public class StoryActionTests
         Scenes.Interactive("Mop", new Vector3(-5, 0, 0));
         Scenes.Interactive("Door", new Vector3(5, 0, 0));
         Scenes.Interactive("PrincipalDoor", new Vector3(10, 0, 0));
-        Scenes.Character("Ellie", typeof(EllieManager)).transform.position = new Vector3(6, 1, 0);
+        var ellie = Scenes.Character("Ellie", typeof(EllieManager));
+        ellie.transform.position = new Vector3(6, 1, 0);
         var principal = Scenes.Character("Principal", typeof(PrincipalManager));
         EngineLoop.RunFrames(2);
 
@@ -44,6 +45,8 @@ public class StoryActionTests
         Act("GiveGlasses");
         Assert.Equal("Door", GameObject.Find("Door").tag);
 
+        Act("TurnOnSurprised");
+        Assert.True(ellie.GetComponent<Animator>().GetBool("surprised"));
         Act("BringInEllie");
         Assert.NotNull(GameObject.Find("Ellie"));
         EngineLoop.RunSeconds(2.5f);

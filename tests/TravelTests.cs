@@ -75,18 +75,28 @@ public class TravelTests
     }
 
     [Fact]
-    public void TheOfficeEnteredWithNoDopStringHidesPrincipalAndYuliaAndOpensItsDoor()
+    public void TheOfficeEnteredFromTheHallwayIsEmptyAndTheTeacherAnswersWhoComesBackFromIt()
     {
-        World.Menu();
-        World.Game.LoadGameScene("Office");
+        World.Location("Hallway");
+        Object.FindObjectOfType<CharactersController>().CallFunction("EnterOffice");
         EngineLoop.RunFrames(1);
         var principal = Scenes.Character("Principal", typeof(PrincipalManager));
         var yulia = Scenes.Character("Yulia", typeof(YuliaManager));
         Arrive("OfficeDoor");
 
-        Assert.Equal(string.Empty, World.Game.dopString);
+        Assert.Equal("OfficeScene", SceneManager.GetActiveScene().name);
         Assert.False(principal.gameObject.activeSelf);
         Assert.False(yulia.gameObject.activeSelf);
         Assert.Equal("Interactive", GameObject.Find("OfficeDoor").tag);
+
+        Object.FindObjectOfType<CharactersController>().CallFunction("NotExpelled");
+        EngineLoop.RunFrames(1);
+        var teacher = Scenes.Character("Teacher", typeof(TeacherManager));
+        teacher.gameObject.AddComponent<InteractiveManager>().isCharacter = true;
+        EngineLoop.RunFrames(3);
+
+        Assert.Equal("ClassroomScene", SceneManager.GetActiveScene().name);
+        Assert.Equal(14, teacher.GetComponent<InteractiveManager>().resolutionID);
+        Assert.True(GameManager.instance.dialogPanel.activeSelf);
     }
 }
