@@ -7,8 +7,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game and takes one command a line from standard input until it ends or the game quits:
-/// walk left|right|up|down SECONDS, tap, click N, escape, wait SECONDS. After each it prints the scene, the active
-/// texts and the active buttons, numbered.
+/// walk left|right|up|down SECONDS, press left|right|up|down SECONDS, tap, click N, escape, wait SECONDS. After each
+/// it prints the scene, the active texts and the active buttons, numbered. Quitting or the input's end writes PlayerPrefs.
 /// </summary>
 public static class Program
 {
@@ -27,6 +27,7 @@ public static class Program
             Run(words);
             Print();
         }
+        Application.Quit();
     }
 
     static void Run(string[] words)
@@ -37,14 +38,18 @@ public static class Program
             case "walk":
                 Walk(words[1], number);
                 break;
+            case "press":
+                Press(words[1], number);
+                break;
             case "tap":
                 Tap();
                 break;
             case "click":
                 var buttons = Buttons();
                 if (number >= 1 && number <= buttons.Length)
-                    buttons[(int)number - 1].onClick.Invoke();
-                EngineLoop.RunFrames(2);
+                    Click(buttons[(int)number - 1]);
+                // Long enough for a scene load and its Init, and for a restart's ad and reload.
+                EngineLoop.RunSeconds(0.25f);
                 break;
             case "escape":
                 EngineLoop.PressKey(KeyCode.Escape);
@@ -54,7 +59,7 @@ public static class Program
                 EngineLoop.RunSeconds(number);
                 break;
             default:
-                Console.WriteLine("commands: walk left|right|up|down SECONDS, tap, click N, escape, wait SECONDS");
+                Console.WriteLine("commands: walk|press left|right|up|down SECONDS, tap, click N, escape, wait SECONDS");
                 break;
         }
     }
@@ -67,6 +72,37 @@ public static class Program
         EngineLoop.RunSeconds(seconds);
         EngineLoop.SetAxis(axis, 0);
         EngineLoop.RunFrame();
+    }
+
+    /// <summary>Touches the direction's on-screen arrow for that long as a phone does, then releases the stick.</summary>
+    public static void Press(string direction, float seconds)
+    {
+        var arrow = Buttons().FirstOrDefault(b => b.name.Equals(direction, StringComparison.OrdinalIgnoreCase));
+        if (arrow == null)
+            return;
+        var player = UnityEngine.Object.FindObjectOfType<CharactersController>();
+        player.mobile = true;
+        Click(arrow);
+        EngineLoop.RunSeconds(seconds);
+        if (direction == "left" || direction == "right")
+            GameManager.instance.MoveCharacterByX(0);
+        else
+            GameManager.instance.MoveCharacterByY(0);
+        EngineLoop.RunFrame();
+        player.mobile = false;
+    }
+
+    /// <summary>Invokes a button's OnClick list; an exception in a listener is logged and the game goes on.</summary>
+    static void Click(Button button)
+    {
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception exception)
+        {
+            Debug.LogError(exception);
+        }
     }
 
     /// <summary>A touch at the speech bubble's screen point, or at the screen's centre when there is none.</summary>

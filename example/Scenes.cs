@@ -70,9 +70,17 @@ public static class Scenes
         menu.soundButton = Button("SoundButton", buttons, "Label", menu.SetSoundLevel).gameObject;
         menu.musicButton = Button("MusicButton", buttons, "Label", menu.SetMusicLevel).gameObject;
         Button("MoreGames", buttons, "more_games_text", menu.MoreGames);
-        Button("Exit", buttons, "exit_text", menu.ExitGame);
+        Button("Donate", buttons, "donate_text", () => GameControllers.instance.ToDonaterInAppSceneLoad());
+        var multiLang = menu.gameObject.AddComponent<MultiLang>();
+        Button("Options", buttons, "options_text", () => menu.optionsPanel.SetActive(true)).onClick.AddListener(multiLang.LoadLang);
+        Button("Exit", buttons, "exit_text", () => menu.exitPanel.SetActive(true)).onClick.AddListener(menu.LoadLanguage);
         menu.optionsPanel = Panel("Options", canvas, false);
+        Label("options_text", menu.optionsPanel.transform);
+        Button("Back", menu.optionsPanel.transform, "back_text", () => menu.optionsPanel.SetActive(false));
         menu.exitPanel = Panel("Exit Panel", canvas, false);
+        Label("exit_question_text", menu.exitPanel.transform);
+        Button("Yes", menu.exitPanel.transform, "yes_text", menu.ExitGame);
+        Button("No", menu.exitPanel.transform, "no_text", () => menu.exitPanel.SetActive(false));
         menu.hintPanel = HintPanel(canvas, () => menu.ShowHints(false), out menu.hintContent, out menu.hintText);
         menu.hintCharacterPrefab = HintCharacterPrefab();
         menu.hintPrefab = HintPrefab();
@@ -89,8 +97,9 @@ public static class Scenes
         game.completeAction = Clip("complete", 0.3f);
         game.buyCompleteAction = Clip("buyComplete", 0.3f);
         game.bell = Clip("bell", 1f);
+        new GameObject("Background", typeof(SpriteRenderer));
         Transform canvas = Panel("Canvas", null).transform;
-        game.background = Panel("Background", canvas).AddComponent<Image>();
+        game.background = Panel("Cover", canvas).AddComponent<Image>();
 
         game.gamePanel = Panel("Game Panel", canvas);
         Transform gamePanel = game.gamePanel.transform;
@@ -115,6 +124,10 @@ public static class Scenes
         Button("Hints", pause, "hints_text", () => game.ShowHints(true));
         Button("Planner", pause, "planner_text", () => game.ShowPlanner(true));
         Button("ToMenu", pause, "to_menu_text", game.ToMainMenu);
+        Button("Shop", pause, "shop_text", () => GameControllers.instance.ToInAppSceneLoad());
+        var buyMoney = Button("BuyMoney", pause, "buy_money_text", null).gameObject.AddComponent<IAPButton>();
+        buyMoney.productId = "buy_money";
+        buyMoney.onPurchaseComplete.AddListener(game.OnPurchaseMoney);
         game.optionPanel = Panel("Option Panel", canvas);
         // GameManager.Init reads the toggles' labels after hiding the panels, so they stand outside them.
         Transform settings = Panel("Sound Settings", canvas).transform;
@@ -146,7 +159,7 @@ public static class Scenes
         game.endDayPanel = Panel("End Day Panel", canvas);
         Label("end_day_text", game.endDayPanel.transform);
         game.worthPanel = Panel("Worth", game.endDayPanel.transform).transform;
-        Button("NewDay", game.endDayPanel.transform, "new_day_text", game.NewDay);
+        Button("NewDay", game.endDayPanel.transform, "new_day_text", () => GameControllers.instance.ShowAdsChartboost()).onClick.AddListener(game.NewDay);
         game.worthPrefab = Prefab("Worth Item", typeof(Image));
         Label("new", game.worthPrefab.transform).text = "new";
         game.worthPrefab.transform.Find("new").gameObject.SetActive(false);
@@ -231,10 +244,12 @@ public static class Scenes
         player.slop = Clip("slop", 0.5f);
         player.knock = Clip("knock", 0.5f);
         player.messagePrefab = Prefab("Message", typeof(SpriteRenderer), typeof(BoxCollider2D));
+        player.messagePrefab.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "message" };
         player.messagePrefab.tag = "Message";
         player.messagePrefab.GetComponent<BoxCollider2D>().isTrigger = true;
         player.messagePrefab.transform.localPosition = new Vector3(0, 1.5f, 0);
         player.bloodPrefab = Prefab("Blood", typeof(SpriteRenderer));
+        player.bloodPrefab.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "blood" };
     }
 
     static void Controllers()
@@ -306,7 +321,8 @@ public static class Scenes
         var button = Panel(name, parent).AddComponent<Button>();
         button.gameObject.AddComponent<Image>();
         Label(label, button.transform).text = label == "Label" ? text ?? name : string.Empty;
-        button.onClick.AddListener(onClick);
+        if (onClick != null)
+            button.onClick.AddListener(onClick);
         return button;
     }
 

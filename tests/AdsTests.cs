@@ -27,15 +27,23 @@ public class AdsTests
         return log.ToString();
     }
 
-    [Fact]
-    public void TheCachedInterstitialIsShownOnceThenTheFallbackOneAndALoadFailureShowsTheFallback()
+    static string NewDay()
     {
-        World.Menu();
+        GameManager.instance.endDayPanel.SetActive(true);
+        return Shown(() => World.Click("New day"));
+    }
 
-        string first = Shown(World.Game.ShowAdsChartboost);
+    [Fact]
+    public void NewDayShowsTheCachedInterstitialOnceThenTheFallbackOneAndALoadFailureShowsTheFallback()
+    {
+        World.Location("SchoolYard");
+
+        string first = NewDay();
         Assert.Contains(Cached, first);
         Assert.DoesNotContain(Fallback, first);
-        string second = Shown(World.Game.ShowAdsChartboost);
+        Assert.Equal("BedRoomScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        EngineLoop.RunFrames(3);
+        string second = NewDay();
         Assert.Contains(Fallback, second);
         Assert.DoesNotContain(Cached, second);
 

@@ -17,7 +17,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void MenuTextsAreTranslatedTheTogglesSwitchSoundAndMusicAndExitQuits()
+    public void MenuTextsAreTranslatedTheTogglesSwitchSoundAndMusicOptionsOpensAndExitAsksBeforeQuitting()
     {
         World.Menu();
         Assert.Equal("Start game", World.Text("start_game_text"));
@@ -37,7 +37,19 @@ public class MainMenuTests
         Assert.Equal(-80f, Mixer("MusicEfx"));
         Assert.Equal("Music: off", Label("MusicButton"));
 
+        var menu = Object.FindObjectOfType<MainMenuManager>();
+        World.Click("Options");
+        Assert.Equal("Options", World.Text("options_text"));
+        World.Click("Back");
+        Assert.False(menu.optionsPanel.activeSelf);
+
         World.Click("Exit");
+        Assert.Equal("Quit the game?", World.Text("exit_question_text"));
+        World.Click("No");
+        Assert.False(menu.exitPanel.activeSelf);
+        Assert.False(EngineLoop.QuitRequested);
+        World.Click("Exit");
+        World.Click("Yes");
         Assert.True(EngineLoop.QuitRequested);
     }
 

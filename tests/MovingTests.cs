@@ -28,19 +28,19 @@ public class MovingTests
         var box = ObjectAt("DlgBox", 2);
         box.resolutionID = 1;
 
-        player.mobile = true;
         EngineLoop.SetAxis("Horizontal", 1);
-        World.Click("Left");
-        Assert.Equal(new Vector2(-5, 0), body.velocity);
+        Program.Press("left", 0.2f);
+        Assert.InRange(player.transform.position.x, -1.1f, -0.9f);
         Assert.Equal(-1, player.transform.localScale.x);
-        player.mobile = false;
+        Assert.Equal(Vector2.zero, body.velocity);
+        Assert.Equal("stick_off", GameManager.instance.stickImage.sprite.name);
 
         EngineLoop.SetAxis("Vertical", 1);
         EngineLoop.RunFrames(2);
         Assert.Equal(new Vector2(5, 2), body.velocity);
         Assert.Equal(1, player.transform.localScale.x);
         EngineLoop.SetAxis("Vertical", 0);
-        Program.Walk("right", 0.3f);
+        Program.Walk("right", 0.5f);
         Assert.Same(box.transform.Find("MessageHere"), Bubble().transform.parent);
 
         Program.Walk("left", 0.3f);

@@ -34,24 +34,28 @@ public class PurchaseTests
     }
 
     [Fact]
-    public void PurchasedMoneyAddsFiveAndTheInAppSceneOfEitherKindReturnsToTheLastScene()
+    public void BuyMoneyAddsFiveOnlyWhenApprovedAndTheShopAndDonateReturnToTheLastScene()
     {
         World.Location("Recess");
-        GameManager.instance.OnPurchaseMoney(new Product("money"));
+        EngineLoop.PressKey(KeyCode.Escape);
+        EngineLoop.RunFrames(2);
+        World.Click("Buy money");
+        Assert.Equal(0f, World.Game.valutes.money);
+        IAPButton.ApproveNextPurchaseForTest();
+        World.Click("Buy money");
         Assert.Equal(5f, World.Game.valutes.money);
 
-        World.Game.ToInAppSceneLoad();
-        EngineLoop.RunFrames(2);
+        World.Click("Shop");
         Assert.Equal("InAppScene", SceneManager.GetActiveScene().name);
         Assert.False(World.Game.Donaters);
         World.Click("Back");
         Assert.Equal("RecessScene", SceneManager.GetActiveScene().name);
 
-        World.Game.ToDonaterInAppSceneLoad();
-        EngineLoop.RunFrames(2);
+        World.Menu();
+        World.Click("Support us");
         Assert.Equal("InAppScene", SceneManager.GetActiveScene().name);
         Assert.True(World.Game.Donaters);
         World.Click("Back");
-        Assert.Equal("RecessScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("MainMenuScene", SceneManager.GetActiveScene().name);
     }
 }

@@ -9,7 +9,7 @@ public class SavingTests
     }
 
     [Fact]
-    public void MoneyFruitsItemsAndCardsComeBackFromPlayerPrefsAndALocationRollsBack()
+    public void WhatIsSetAndWrittenByQuittingIsWhatTheNextStartReadsAndALocationRollsBack()
     {
         var valutes = new Valutes();
         var inventory = new Inventory();
@@ -25,6 +25,8 @@ public class SavingTests
         inventory.OpenItem("Cyclop");
         inventory.SaveValutes();
         valutes.ChangePoints(1f);
+        Application.Quit();
+        EngineLoop.Reset(true);
 
         var restoredValutes = new Valutes();
         var restoredInventory = new Inventory();

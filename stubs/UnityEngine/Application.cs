@@ -34,6 +34,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            PlayerPrefs.Save();
             EngineLoop.quitRequested = true;
         }
 

@@ -71,11 +71,14 @@ namespace UnityEngine
             Time.realtimeSinceStartup += Time.unscaledDeltaTime;
             Time.time += Time.deltaTime;
 
+            // As in Unity, a script starts on the first frame its object is active.
             foreach (var behaviour in Behaviours().Where(b => !b.started && b.enabled).ToList())
             {
-                behaviour.started = true;
                 if (behaviour.gameObject.activeInHierarchy)
+                {
+                    behaviour.started = true;
                     Send(behaviour, "Start");
+                }
             }
 
             StepPhysics();
@@ -115,8 +118,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Empties the world and every stand-in's state, for tests.</summary>
-        public static void Reset()
+        /// <summary>Empties the world and every stand-in's state, for tests; keepSaved starts anew on what PlayerPrefs wrote.</summary>
+        public static void Reset(bool keepSaved = false)
         {
             foreach (var root in roots.ToList())
                 DestroyNow(root);
@@ -131,7 +134,7 @@ namespace UnityEngine
             Input.axes.Clear();
             Input.keysDown.Clear();
             Input.touches.Clear();
-            PlayerPrefs.Clear();
+            PlayerPrefs.Clear(keepSaved);
             Resources.Clear();
             SceneManager.active = new Scene();
             AppodealAds.Unity.Api.Appodeal.Reset();

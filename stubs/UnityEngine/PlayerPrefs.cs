@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs: values kept in memory; Save() writes them to a file beside the program that the next start reads.
+// Stand-in for UnityEngine.PlayerPrefs: values kept in memory; Save() and Application.Quit() write them to a file beside the program that the next start reads.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,10 +56,12 @@ namespace UnityEngine
             File.WriteAllLines(FilePath, Values.Select(pair => pair.Key + "\t" + pair.Value));
         }
 
-        internal static void Clear()
+        /// <summary>Forgets the values in memory; unless the file is kept, it goes too.</summary>
+        internal static void Clear(bool keepFile)
         {
-            values = new Dictionary<string, string>();
-            File.Delete(FilePath);
+            values = null;
+            if (!keepFile)
+                File.Delete(FilePath);
         }
     }
 }
