@@ -67,7 +67,7 @@ public static class Program
     /// <summary>Holds the direction's key (left, right, up or down) for that long.</summary>
     public static void Walk(string direction, float seconds)
     {
-        string axis = direction == "left" || direction == "right" ? "Horizontal" : "Vertical";
+        string axis = IsHorizontal(direction) ? "Horizontal" : "Vertical";
         EngineLoop.SetAxis(axis, direction == "left" || direction == "down" ? -1 : 1);
         EngineLoop.RunSeconds(seconds);
         EngineLoop.SetAxis(axis, 0);
@@ -77,19 +77,24 @@ public static class Program
     /// <summary>Touches the direction's on-screen arrow for that long as a phone does, then releases the stick.</summary>
     public static void Press(string direction, float seconds)
     {
-        var arrow = Buttons().FirstOrDefault(b => b.name.Equals(direction, StringComparison.OrdinalIgnoreCase));
+        var arrow = Buttons().FirstOrDefault(b => b.name.ToLowerInvariant() == direction);
         if (arrow == null)
             return;
         var player = UnityEngine.Object.FindObjectOfType<CharactersController>();
         player.mobile = true;
         Click(arrow);
         EngineLoop.RunSeconds(seconds);
-        if (direction == "left" || direction == "right")
+        if (IsHorizontal(direction))
             GameManager.instance.MoveCharacterByX(0);
         else
             GameManager.instance.MoveCharacterByY(0);
         EngineLoop.RunFrame();
         player.mobile = false;
+    }
+
+    static bool IsHorizontal(string direction)
+    {
+        return direction == "left" || direction == "right";
     }
 
     /// <summary>Invokes a button's OnClick list; an exception in a listener is logged and the game goes on.</summary>

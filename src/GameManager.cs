@@ -827,7 +827,7 @@ public class GameManager : MonoBehaviour
         var textGenerationSettings = text.GetGenerationSettings(text.rectTransform.rect.size);
         // The width is scaled to a 1920-wide reference, e.g. 600 px on a 960-wide screen gives
         // 1200.
-        return new TextGenerator().GetPreferredWidth(message, text.GetGenerationSettings(text.GetComponent<RectTransform>().rect.size)) * (1920f / Screen.width);
+        return new TextGenerator().GetPreferredWidth(message, textGenerationSettings) * (1920f / Screen.width);
     }
 
     /// <summary>
