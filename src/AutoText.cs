@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,7 +53,7 @@ public class AutoText : MonoBehaviour {
 		message = message.Replace(@"\h", "<color=#00ffffff>");
 		message = message.Replace(@"/h", "</color>");
 		message = message.Replace(@"\b", "<b>");
-		message = message.Replace(@"/b", "</b>");
+		message = Regex.Replace(message, "(?<!<)/b", "</b>");
 		text.text = message;
 	}
 

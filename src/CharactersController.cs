@@ -860,9 +860,8 @@ public class CharactersController : MonoBehaviour
                 GameControllers.instance.LoadGameScene("Cafeteria", "", "");
                 break;
             case "TakeAllMoney":
-                // The current money value is passed as the amount, so the change equals whatever
-                // the player holds at this moment.
-                GameControllers.instance.valutes.ChangePoints(GameControllers.instance.valutes.money);
+                // The current money value is taken away, so the player is left with none.
+                GameControllers.instance.valutes.ChangePoints(-GameControllers.instance.valutes.money);
                 break;
             case "JanitorEricKillRecess":
                 GameObject.Find("Eric").GetComponent<CharactersManager>().PlayAnimation("beat");
@@ -1256,7 +1255,7 @@ public class CharactersController : MonoBehaviour
                 break;
             case "DropKostyasInHole":
 
-                GameObject.Find("Kostyas").SetActive(true);
+                System.Array.Find(Resources.FindObjectsOfTypeAll<GameObject>(), o => o.name == "Kostyas").SetActive(true);
                 break;
             case "EnterKostyaCave":
                 // Both characters start their jump before the scene load is requested.

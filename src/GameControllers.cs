@@ -213,7 +213,7 @@ public class GameControllers : MonoBehaviour, IInterstitialAdListener, IRewarded
 
 	public void PlayMusic(bool death)
 	{
-		source.clip = death ? deathMusic : deathMusic;
+		source.clip = death ? deathMusic : music[currentTrack];
 		source.Play();
 	}
 
@@ -401,7 +401,7 @@ public class GameControllers : MonoBehaviour, IInterstitialAdListener, IRewarded
 	/// Set by the finish and fail callbacks, then reported to awardAction when the video closes and
 	/// reset to false.
 	/// </summary>
-	private bool watched = true;
+	private bool watched = false;
 
 	public void onRewardedVideoFinished(int amount, string name)
 	{

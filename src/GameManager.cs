@@ -399,7 +399,7 @@ public class GameManager : MonoBehaviour
         int n = 0;
         foreach (var item in GameControllers.instance.inventory.objects.Keys)
         {
-            if (GameControllers.instance.inventory.objects[item] > 0)
+            for (int i = 0; i < GameControllers.instance.inventory.objects[item]; i++)
             {
                 if (item != name) invertoryPanel.GetChild(n).GetComponent<Image>().color = Color.black;
                 n++;
@@ -760,9 +760,8 @@ public class GameManager : MonoBehaviour
 
                     if (GameControllers.instance.inventory.objects.ContainsKey(currentDialog.questions[i].ItemToUse) && GameControllers.instance.inventory.objects[needItem] > 0)
                     {
-                        // Indexes panel children by counting items with a positive count, so this
-                        // only lines up while UpdateInventory has created children in the same key
-                        // order.
+                        // Indexes panel children one per unit held, so this only lines up while
+                        // UpdateInventory has created children in the same key order.
                         SelectInInventory(needItem);
                     }
                     else

@@ -28,7 +28,7 @@ public class HorseController : MonoBehaviour
         int checkCount = 0;
         // Compares only the positions clicked so far, so a partial sequence can still be checked.
         bool isSomething = currentCombination.Count == targetCombination.Length;
-        for (int i = 0; i < currentCombination.Count; i++)
+        for (int i = 0; i < currentCombination.Count && i < targetCombination.Length; i++)
         {
             if (currentCombination[i] != targetCombination[i])
             {

@@ -16,9 +16,8 @@ public class MoneyBox : MonoBehaviour
 
     public void TakeMoreMoney()
     {
-        // Moves money in 0.5 steps; the strict comparison means a balance of exactly 0.5 can't be
-        // moved.
-        if (GameControllers.instance.valutes.moneyAll > 0.5f)
+        // Moves money in 0.5 steps while at least 0.5 is there.
+        if (GameControllers.instance.valutes.moneyAll >= 0.5f)
         {
             GameControllers.instance.valutes.moneyAll -= 0.5f;
             GameControllers.instance.valutes.money += 0.5f;
@@ -27,7 +26,7 @@ public class MoneyBox : MonoBehaviour
 
     public void GiveMoreMoney()
     {
-        if (GameControllers.instance.valutes.money > 0.5f)
+        if (GameControllers.instance.valutes.money >= 0.5f)
         {
             GameControllers.instance.valutes.moneyAll += 0.5f;
             GameControllers.instance.valutes.money -= 0.5f;

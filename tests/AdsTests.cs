@@ -59,6 +59,8 @@ public class AdsTests
         World.Menu();
         bool? result = null;
         World.Game.awardAction = success => result = success;
+        World.Game.onRewardedVideoClosed();
+        Assert.False(result);
 
         string shown = Shown(() =>
         {

@@ -75,6 +75,8 @@ public class DialogTests
         Assert.Equal("Good", World.Text("Dialog Text"));
         TapOffTheBubble();
         Assert.Equal("Good <b>bye</b>", World.Text("Dialog Text"));
+        TapOffTheBubble();
+        Assert.Equal("Good <b>bye</b>", World.Text("Dialog Text"));
         Program.Tap();
         Assert.False(GameManager.instance.dialogPanel.activeSelf);
         Assert.True(GameManager.instance.CurrentStateIs(GameState.GAME));

@@ -4,7 +4,7 @@ using Xunit;
 public class MoneyBoxTests
 {
     [Fact]
-    public void TheMoneyBoxOpensFromItsBubbleMovesHalvesStrictlyAndSavesOnDone()
+    public void TheMoneyBoxOpensFromItsBubbleMovesHalvesDownToTheLastAndSavesOnDone()
     {
         World.Location("BedRoom");
         Program.Walk("left", 1);
@@ -20,9 +20,10 @@ public class MoneyBoxTests
         World.Click("Give");
         Assert.Equal("$4.5", World.Text("MoneyBox Text"));
         Assert.Equal("0.5", World.Text("Money Text"));
-        // Exactly 0.5 in the pocket is not more than a step, so it stays.
         World.Click("Give");
-        Assert.Equal("$4.5", World.Text("MoneyBox Text"));
+        Assert.Equal("$5", World.Text("MoneyBox Text"));
+        Assert.Equal("0", World.Text("Money Text"));
+        World.Click("Take");
         Assert.Equal(5f, PlayerPrefs.GetFloat("moneyAll"));
 
         World.Click("Done");

@@ -34,6 +34,12 @@ public class StoryActionTests
         Act("SellGoldStar");
         Assert.Equal(0, game.inventory.objects["GoldStar"]);
         Assert.Equal(1f, game.valutes.money);
+        Act("TakeAllMoney");
+        Assert.Equal(0f, game.valutes.money);
+        var kostyas = new GameObject("Kostyas");
+        kostyas.SetActive(false);
+        Act("DropKostyasInHole");
+        Assert.True(kostyas.activeSelf);
 
         Act("ActivateFindMission");
         Assert.Contains("SashaFindOutWhenAlone", game.missions.Keys);

@@ -181,6 +181,11 @@ namespace UnityEngine
             return roots.ToList().SelectMany(Active);
         }
 
+        internal static IEnumerable<GameObject> AllObjects()
+        {
+            return roots.ToList().SelectMany(All);
+        }
+
         internal static List<Collider2D> ActiveColliders()
         {
             return ActiveObjects().SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
@@ -199,6 +204,13 @@ namespace UnityEngine
             if (!gameObject.activeSelf || gameObject.destroyed)
                 return Enumerable.Empty<GameObject>();
             return new[] { gameObject }.Concat(gameObject.transform.Cast<Transform>().SelectMany(t => Active(t.gameObject)));
+        }
+
+        private static IEnumerable<GameObject> All(GameObject gameObject)
+        {
+            if (gameObject.destroyed)
+                return Enumerable.Empty<GameObject>();
+            return new[] { gameObject }.Concat(gameObject.transform.Cast<Transform>().SelectMany(t => All(t.gameObject)));
         }
 
         private static IEnumerable<MonoBehaviour> Behaviours()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources: assets read from the Resources folder beside the program (text files as TextAsset, images as Sprite).
+// Stand-in for UnityEngine.Resources: assets read from the Resources folder beside the program (text files as TextAsset, images as Sprite); FindObjectsOfTypeAll lists the scene's objects, inactive ones too.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +32,11 @@ namespace UnityEngine
             if (!Directory.Exists(directory))
                 return new T[0];
             return Directory.GetFiles(directory).OrderBy(f => f, StringComparer.Ordinal).Where(f => Fits(f, typeof(T))).Select(f => (T)Read(f)).ToArray();
+        }
+
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            return EngineLoop.AllObjects().SelectMany(g => g.components).OfType<T>().Concat(EngineLoop.AllObjects().OfType<T>()).ToArray();
         }
 
         internal static void Clear()
