@@ -178,12 +178,12 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> ActiveObjects()
         {
-            return roots.ToList().SelectMany(Active);
+            return roots.ToList().SelectMany(r => Tree(r, true));
         }
 
         internal static IEnumerable<GameObject> AllObjects()
         {
-            return roots.ToList().SelectMany(All);
+            return roots.ToList().SelectMany(r => Tree(r, false));
         }
 
         internal static List<Collider2D> ActiveColliders()
@@ -199,18 +199,11 @@ namespace UnityEngine
             return coroutine;
         }
 
-        private static IEnumerable<GameObject> Active(GameObject gameObject)
+        private static IEnumerable<GameObject> Tree(GameObject gameObject, bool activeOnly)
         {
-            if (!gameObject.activeSelf || gameObject.destroyed)
+            if ((activeOnly && !gameObject.activeSelf) || gameObject.destroyed)
                 return Enumerable.Empty<GameObject>();
-            return new[] { gameObject }.Concat(gameObject.transform.Cast<Transform>().SelectMany(t => Active(t.gameObject)));
-        }
-
-        private static IEnumerable<GameObject> All(GameObject gameObject)
-        {
-            if (gameObject.destroyed)
-                return Enumerable.Empty<GameObject>();
-            return new[] { gameObject }.Concat(gameObject.transform.Cast<Transform>().SelectMany(t => All(t.gameObject)));
+            return new[] { gameObject }.Concat(gameObject.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject, activeOnly)));
         }
 
         private static IEnumerable<MonoBehaviour> Behaviours()

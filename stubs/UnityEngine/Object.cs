@@ -146,7 +146,12 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return EngineLoop.ActiveObjects().SelectMany(g => g.components).OfType<T>().Concat(EngineLoop.ActiveObjects().OfType<T>()).ToArray();
+            return Among<T>(EngineLoop.ActiveObjects().ToList());
+        }
+
+        internal static T[] Among<T>(List<GameObject> objects) where T : Object
+        {
+            return objects.SelectMany(g => g.components).OfType<T>().Concat(objects.OfType<T>()).ToArray();
         }
 
         public static Object[] FindObjectsOfType(Type type)

@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
-            return EngineLoop.AllObjects().SelectMany(g => g.components).OfType<T>().Concat(EngineLoop.AllObjects().OfType<T>()).ToArray();
+            return Object.Among<T>(EngineLoop.AllObjects().ToList());
         }
 
         internal static void Clear()
