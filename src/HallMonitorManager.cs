@@ -9,11 +9,11 @@ public class HallMonitorManager : CharactersManager
     #region Vars
 
     /// <summary>
-    /// convoy is switched by touching the player; the Сonvoy flag, set by DisableConvoy, keeps it
+    /// convoy is switched by touching the player; the canConvoy flag, set by DisableConvoy, keeps it
     /// from turning back on when they separate.
     /// </summary>
     private bool convoy = true;
-    private bool Сonvoy = true;
+    private bool canConvoy = true;
     private bool showed;
 
     #endregion
@@ -112,7 +112,7 @@ public class HallMonitorManager : CharactersManager
 
     void OnCollisionExit2D(Collision2D collision)
     {
-        if (collision.gameObject.CompareTag("Player") && Сonvoy)
+        if (collision.gameObject.CompareTag("Player") && canConvoy)
         {
             convoy = true;
         }
@@ -122,6 +122,6 @@ public class HallMonitorManager : CharactersManager
 
     public void DisableConvoy()
     {
-        Сonvoy = false;
+        canConvoy = false;
     }
 }
