@@ -6,7 +6,7 @@ using UnityEngine;
 [RequireComponent(typeof(AudioSource))]
 public class InteractiveManager : MonoBehaviour
 {
-    private Collider2D rigitbody;
+    private Collider2D ownCollider;
     private Dialogue dialogue;
     public bool LoadOnStart = true;
     private AudioSource source;
@@ -23,7 +23,7 @@ public class InteractiveManager : MonoBehaviour
 
     private void Start()
     {
-        rigitbody = GetComponent<Collider2D>();
+        ownCollider = GetComponent<Collider2D>();
         source = GetComponent<AudioSource>();
     }
 
@@ -69,7 +69,7 @@ public class InteractiveManager : MonoBehaviour
         else if (isCharacter)
         {
             // Characters have one file per location, e.g. name "Ellie", location "Park", sub-name
-            // "" gives "ellie/EllieParkā€¯ under the language folder.
+            // "" gives "ellie/ElliePark" under the language folder.
             path += dialogName.ToLower() + "/" + dialogName + location + GameControllers.instance.currentLocationSubName;
         }
         else
@@ -129,7 +129,7 @@ public class InteractiveManager : MonoBehaviour
     {
         // Trigger callbacks only count when this object's own collider is a trigger, so a solid
         // collider touching a trigger doesn't fire twice.
-        if (rigitbody.isTrigger && collision.gameObject.CompareTag("Player"))
+        if (ownCollider.isTrigger && collision.gameObject.CompareTag("Player"))
         {
             if (needMission == null || needMission == string.Empty || GameControllers.instance.missions.ContainsKey(needMission))
             {
@@ -140,7 +140,7 @@ public class InteractiveManager : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        if (rigitbody.isTrigger && collision.gameObject.CompareTag("Player"))
+        if (ownCollider.isTrigger && collision.gameObject.CompareTag("Player"))
         {
             collision.gameObject.GetComponent<CharactersController>().InteractiveExit(gameObject);
         }
