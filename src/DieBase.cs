@@ -14,7 +14,7 @@ public class DieBase
 {
     [XmlArray("DieCases")]
     [XmlArrayItem("DieCase")]
-    public List<DieCase> hints = new List<DieCase>();
+    public List<DieCase> dieCases = new List<DieCase>();
 
     /// <summary>
     /// Returns a map from case Name to Description. A duplicate Name makes Add throw, which is
@@ -32,11 +32,11 @@ public class DieBase
         
             using(StringReader reader = new StringReader(body.text))
             {
-                DieBase listDietase = serializer.Deserialize(reader) as DieBase;
+                DieBase dieBase = serializer.Deserialize(reader) as DieBase;
 
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
-                foreach (DieCase dieCase in listDietase.hints)
+                foreach (DieCase dieCase in dieBase.dieCases)
                 {
                     dictionary.Add(dieCase.Name, dieCase.Description);
                 }
