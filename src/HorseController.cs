@@ -25,24 +25,24 @@ public class HorseController : MonoBehaviour
         // Colour code: red_horse adds 2, yellow_horse adds 0, any other name adds 1.
         currentCombination.Add(name == "red_horse" ? 2 : (name == "yellow_horse" ? 0 : 1));
         GetComponent<AudioSource>().Play();
-        int checkCount = 0;
+        int mismatchCount = 0;
         // Compares only the positions clicked so far, so a partial sequence can still be checked.
-        bool isSomething = currentCombination.Count == targetCombination.Length;
+        bool isComplete = currentCombination.Count == targetCombination.Length;
         for (int i = 0; i < currentCombination.Count && i < targetCombination.Length; i++)
         {
             if (currentCombination[i] != targetCombination[i])
             {
-                checkCount++;
+                mismatchCount++;
             }
         }
         // Death comes only after three or more mismatched positions; up to two wrong clicks are
         // tolerated, and a full-length sequence with at most two mismatches still grants the card.
-        if (checkCount > 2)
+        if (mismatchCount > 2)
         {
             FindObjectOfType<CharactersController>().BoomDie();
             FindObjectOfType<CharactersController>().Die("BirdDie");
         }
-        else if (isSomething)
+        else if (isComplete)
         {
             GameObject card = Instantiate(cardPrefab);
             card.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Items/Cards/Cyclop");
