@@ -453,7 +453,6 @@ public class GameManager : MonoBehaviour
         GameControllers.instance.LoadAllText();
         if (show)
         {
-            int index = 0;
             Transform charactersPanel = hintPanel.transform.Find("Characters");
 
             foreach (Transform child in charactersPanel)
@@ -499,39 +498,39 @@ public class GameManager : MonoBehaviour
                 GameObject newHint = Instantiate(hintPrefab, panel);
                 newHint.transform.Find("Number Text").GetComponent<Text>().text = hint.Number.ToString();
 
-                string number = string.Empty;
+                string key = string.Empty;
                 switch(hint.NPC) 
                 {
                     case "General":
-                        number = "general";
+                        key = "general";
                         break;
                     case "Teacher":
-                        number = "teacher";
+                        key = "teacher";
                         break;
                     case "Ellie":
-                        number = "ellie";
+                        key = "ellie";
                     break;
                     case "Sasha":
-                        number = "sasha";
+                        key = "sasha";
                     break;
                     case "Yulia":
-                        number = "yulia";
+                        key = "yulia";
                     break;
                     case "Dima":
-                        number = "dima";
+                        key = "dima";
                     break;
                     case "Eric":
-                        number = "erik";
+                        key = "erik";
                     break;
                     case "Kostya":
-                        number = "kostya";
+                        key = "kostya";
                     break;
                     case "Monstermon":
-                        number = "cards";
+                        key = "cards";
                     break;
                 }
 
-                hintText.text = GameControllers.instance.GetWordOfCurrentLanguage("hint_text") + ": " + GameControllers.instance.GetWordOfCurrentLanguage($"{number}_text");
+                hintText.text = GameControllers.instance.GetWordOfCurrentLanguage("hint_text") + ": " + GameControllers.instance.GetWordOfCurrentLanguage($"{key}_text");
 
                 // A stored "locked" flag of 1 means unlocked; hints marked UnlockedByDefault skip
                 // the check.
@@ -540,7 +539,7 @@ public class GameManager : MonoBehaviour
                     // Shown in red until the player taps the hint, which records it as seen.
                     if(PlayerPrefs.GetInt($"hint{hint.NPC}{hint.Number}showed", 0) == 0)
                     {
-                        newHint.transform.Find("Number Text").GetComponent<Text>().text = $"<color=#ff0000ff>{hint.Number.ToString()}</color>";
+                        newHint.transform.Find("Number Text").GetComponent<Text>().text = $"<color=#ff0000ff>{hint.Number}</color>";
                     }
                     else
                     {
@@ -559,7 +558,7 @@ public class GameManager : MonoBehaviour
                     newHint.GetComponent<Image>().color = Color.black;
                     newHint.transform.Find("Hint Text").GetComponent<Text>().text = GameControllers.instance.GetWordOfCurrentLanguage("not_hint_text");
                     string name = hint.NPC;
-                    int number2 = hint.Number;
+                    int number = hint.Number;
                     newHint.GetComponent<Button>().onClick.AddListener(() =>
                     {
                         // Показываем рекламу и снимаем карточку, если объявление досмотрели     
@@ -568,7 +567,7 @@ public class GameManager : MonoBehaviour
                         // later, after the assignment.
                         GameControllers.instance.awardAction = (success) =>
                         {
-                            UnlockHintForAds(success, name, number2);
+                            UnlockHintForAds(success, name, number);
                         };
                     });
                 }
@@ -609,14 +608,11 @@ public class GameManager : MonoBehaviour
             {
                 Destroy(child.gameObject);
             }
-            int index = 0;
             foreach (var plan in GameControllers.instance.planners)
             {
                 GameObject newPlan = Instantiate(plannerPrefab, panel);
-                int number = index;
                 newPlan.GetComponentInChildren<Text>().text = plan.text;
                 newPlan.GetComponentInChildren<Image>().color = plan.success ? Color.green : Color.red;
-                index++;
             }
         }
     }
@@ -748,7 +744,7 @@ public class GameManager : MonoBehaviour
                 if (currentDialog.questions[i].MoneyLock != 0)
                 {
                     newButton.transform.Find("ObjectImage").gameObject.SetActive(true);
-                    newButton.transform.Find("ObjectImage").gameObject.GetComponentInChildren<Image>().sprite = Resources.Load<Sprite>($"Sprites/Invertory/Coin");
+                    newButton.transform.Find("ObjectImage").gameObject.GetComponentInChildren<Image>().sprite = Resources.Load<Sprite>("Sprites/Invertory/Coin");
                 }
 
                 int optionId = i;
