@@ -291,12 +291,12 @@ public class CharactersController : MonoBehaviour
                 // death.
                 Die(functionCall);
                 manager.Blood(true);
-                GameObject roundBlood2 = Instantiate(bloodPrefab);
-                roundBlood2.transform.position = GameObject.Find("Ellie").transform.position;
+                GameObject ellieBlood = Instantiate(bloodPrefab);
+                ellieBlood.transform.position = GameObject.Find("Ellie").transform.position;
                 // Two extra blood instances are placed at world positions, not parented: one at
                 // Ellie and one at the player. They do not follow either character.
-                GameObject roundBlood3 = Instantiate(bloodPrefab);
-                roundBlood3.transform.position = this.transform.position;
+                GameObject playerBlood = Instantiate(bloodPrefab);
+                playerBlood.transform.position = this.transform.position;
                 GameObject.Find("Ellie").GetComponent<CharactersManager>().Blood(true);
                 GameObject.Find("Ellie").GetComponent<CharactersManager>().PlayAnimation("death");
                 break;
@@ -310,7 +310,7 @@ public class CharactersController : MonoBehaviour
                 GameControllers.instance.LoadGameScene("Recess", "", "");
                 break;
             case "GetShoe":
-                GameObject.Find("YuliaShoe").gameObject.SetActive(false);
+                GameObject.Find("YuliaShoe").SetActive(false);
                 GameControllers.instance.inventory.ChangeObjectValue("Shoe", 1);
                 break;
             case "GetFinger":
@@ -514,7 +514,7 @@ public class CharactersController : MonoBehaviour
                 GameObject.Find("StolenStuffOutOfReach").name = "StolenStuff";
                 GameObject.Find("StolenStuff").GetComponent<InteractiveManager>().SetNewName("StolenStuff");
                 GameObject.Find("StolenStuff").transform.position = new Vector3(9, -6, 0);
-                GameObject.Find("ScrewTrigger").gameObject.SetActive(false);
+                GameObject.Find("ScrewTrigger").SetActive(false);
                 GameManager.instance.UnlockHint("Eric", 3);
                 break;
             case "TakeNote":

@@ -216,7 +216,7 @@ public class CharactersManager : MonoBehaviour
         SetTarget(GameObject.Find("Hole").transform.position);
         onMoveFinish = delegate
         {
-            gameObject.SetActive(false);;
+            gameObject.SetActive(false);
         };
     }
     
