@@ -22,7 +22,7 @@ public class EllieManager : CharactersManager
             // here.
             GameObject.Find("Baloon").SetActive(false);
             
-            GameObject.Find("BaloonBroken").GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+            GameObject.Find("BaloonBroken").GetComponent<SpriteRenderer>().color = Color.white;
         }
         
         switch (GameControllers.instance.currentLocation)
@@ -95,7 +95,7 @@ public class EllieManager : CharactersManager
     public void BoomBaloon()
     {
         GameObject.Find("Baloon").SetActive(false);
-        GameObject.Find("BaloonBroken").GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+        GameObject.Find("BaloonBroken").GetComponent<SpriteRenderer>().color = Color.white;
         
         GameControllers.instance.AddMission("BALOONBOOM");
 

@@ -30,7 +30,7 @@ public class JanitorManager : CharactersManager
 
         onMoveFinish = delegate
         {
-            transform.Find("Body 2").Find("Garbage").GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+            transform.Find("Body 2").Find("Garbage").GetComponent<SpriteRenderer>().color = Color.white;
             
             SetTarget(GameObject.Find("Door").transform.position);
 

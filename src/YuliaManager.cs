@@ -155,7 +155,7 @@ public class YuliaManager : CharactersManager
         
         onMoveFinish = delegate
         {
-            GameObject.Find("Mop").transform.position = new Vector3(0,0,0);
+            GameObject.Find("Mop").transform.position = Vector3.zero;
             SetTarget(GameObject.Find("General").transform.position);
         };
     }
