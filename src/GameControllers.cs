@@ -144,7 +144,7 @@ public class GameControllers : MonoBehaviour, IInterstitialAdListener, IRewarded
 				string currentText = GetWordOfCurrentLanguage(item.name);
 				if (currentText != string.Empty)
 				{
-					item.text = (currentText.Replace("*", "<color=#ff0000ff>*</color>").Replace("\\n", "\n"));
+					item.text = currentText.Replace("*", "<color=#ff0000ff>*</color>").Replace("\\n", "\n");
 				}
 			}
 		}
@@ -154,7 +154,7 @@ public class GameControllers : MonoBehaviour, IInterstitialAdListener, IRewarded
 	{
 		// A missing key gives an empty string, which LoadAllText treats as "leave the text
 		// unchanged".
-		return dictionary.ContainsKey(key) ? "" + dictionary[key] : string.Empty;
+		return dictionary.ContainsKey(key) ? dictionary[key] : string.Empty;
 	}
 
 	public void ToInAppSceneLoad()
