@@ -3,8 +3,10 @@ using Xunit;
 
 public class HorseTests
 {
-    static HorseController[] Horses()
+    /// <summary>Enters the Recess anew and sets the three horses there.</summary>
+    internal static HorseController[] Horses()
     {
+        World.Location("Recess");
         var card = EngineLoop.MakePrefab(new GameObject("Card", typeof(SpriteRenderer), typeof(BoxCollider2D)));
         var horses = new HorseController[3];
         string[] names = { "yellow_horse", "green_horse", "red_horse" };
@@ -21,7 +23,6 @@ public class HorseTests
     [Fact]
     public void TheFullSequenceGivesTheDuckCardWhichPickedUpGivesCyclop()
     {
-        World.Location("Recess");
         var horses = Horses();
         foreach (int colour in new[] { 0, 1, 1, 2, 2, 1, 2, 0 })
             horses[colour].ClickOnHorse();

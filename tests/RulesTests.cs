@@ -28,32 +28,17 @@ public class RulesTests
         Assert.False(inventory.objects.ContainsKey("Phone"));
     }
 
-    static HorseController[] Horses()
-    {
-        World.Location("Recess");
-        var card = EngineLoop.MakePrefab(new GameObject("Card", typeof(SpriteRenderer), typeof(BoxCollider2D)));
-        var horses = new HorseController[3];
-        string[] names = { "yellow_horse", "green_horse", "red_horse" };
-        for (int i = 0; i < 3; i++)
-        {
-            horses[i] = new GameObject(names[i], typeof(Animator), typeof(AudioSource), typeof(BoxCollider2D), typeof(HorseController)).GetComponent<HorseController>();
-            horses[i].cardPrefab = card;
-        }
-        EngineLoop.RunFrames(2);
-        return horses;
-    }
-
     [Fact]
     public void TheHorsesForgiveTwoMismatchesAndTheThirdKills()
     {
-        var horses = Horses();
+        var horses = HorseTests.Horses();
         foreach (int colour in new[] { 1, 1, 1, 2, 2, 1, 2, 1 })
             horses[colour].ClickOnHorse();
         EngineLoop.RunFrames(1);
         Assert.NotNull(GameObject.Find("MonstermonCardDucks"));
         Assert.True(GameManager.instance.CurrentStateIs(GameState.GAME));
 
-        horses = Horses();
+        horses = HorseTests.Horses();
         horses[1].ClickOnHorse();
         horses[0].ClickOnHorse();
         Assert.True(GameManager.instance.CurrentStateIs(GameState.GAME));
