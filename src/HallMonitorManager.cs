@@ -9,8 +9,8 @@ public class HallMonitorManager : CharactersManager
     #region Vars
 
     /// <summary>
-    /// convoy is switched by touching the player; the canConvoy flag, set by DisableConvoy, keeps it
-    /// from turning back on when they separate.
+    /// convoy is switched by touching the player; the canConvoy flag, set by DisableConvoy, keeps
+    /// it from turning back on when they separate.
     /// </summary>
     private bool convoy = true;
     private bool canConvoy = true;
